@@ -405,7 +405,7 @@ namespace WarehousePro_1C
             else
             if (c == 'џ') { return 0x9F; }
             else
-            if (c == ' ') { return 0xA0; }
+            if (c == '\u00A0') { return 0xA0; }
             else
             if (c == 'Ў') { return 0xA1; }
             else
@@ -684,7 +684,7 @@ namespace WarehousePro_1C
             else
             if (code == 0x28) { return '('; }
             else
-            if (code == 0x29) { return ' '; }
+            if (code == 0x29) { return ')'; }
             else
             if (code == 0x2A) { return '*'; }
             else
@@ -922,7 +922,7 @@ namespace WarehousePro_1C
             else
             if (code == 0x9F) { return 'џ'; }
             else
-            if (code == 0xA0) { return ' '; }
+            if (code == 0xA0) { return '\u00A0'; }
             else
             if (code == 0xA1) { return 'Ў'; }
             else
