@@ -17,6 +17,10 @@ namespace WarehousePro_1C
             // number and date formatting and parsing run under the ru-RU culture.
             Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
             Thread.CurrentThread.CurrentUICulture = new CultureInfo("ru-RU");
+
+            ActionManager.progressSetValue += delegate(int value) { progressBar.Value = value; };
+            ActionManager.progressSetMaxValue += delegate(int value) { progressBar.Maximum = value; };
+            ActionManager.progressIncrement += delegate() { progressBar.Increment(1); };
         }
 
         void MainForm_Load(object sender, EventArgs e)
