@@ -1,0 +1,100 @@
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using Microsoft.Win32;
+using Xunit;
+
+namespace WarehousePro_1C.Tests
+{
+    public class MainFormTests
+    {
+        private const string KeyName = @"SOFTWARE\Telbebex\Warehouse Pro";
+
+        private static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void LoadFillsTheFieldsFromTheWarehouseProAppConfig()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            XmlDocument config = new XmlDocument();
+            config.LoadXml("<configuration><appSettings/></configuration>");
+            string[,] settings = {
+                { "databasetype", "2" }, { "servername", "WarehousePro10" },
+                { "databasename", "Склад (main)" }, { "username", "admin10" }, { "userpassword", TestDb.Password } };
+            for (int i = 0; i < settings.GetLength(0); i++)
+            {
+                XmlElement add = config.CreateElement("add");
+                add.SetAttribute("key", settings[i, 0]);
+                add.SetAttribute("value", XMLHelper.SimpleEncrypt(settings[i, 1]));
+                config.DocumentElement.FirstChild.AppendChild(add);
+            }
+            config.Save(Path.Combine(dir, "App.config"));
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(KeyName))
+                key.SetValue("Install Path", dir + "/");
+
+            try
+            {
+                using (MainForm form = new MainForm())
+                {
+                    form.Show();
+                    Assert.Equal("MySQL", Find<ComboBox>(form, "cbServerType").Text);
+                    Assert.Equal("WarehousePro10", Find<TextBox>(form, "txtServer").Text);
+                    Assert.Equal("Склад (main)", Find<TextBox>(form, "txtDatabase").Text);
+                    Assert.Equal("admin10", Find<TextBox>(form, "txtUserName").Text);
+                    Assert.Equal(TestDb.Password, Find<TextBox>(form, "txtPassword").Text);
+                }
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(KeyName);
+            }
+
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                Assert.Equal("MS Access", Find<ComboBox>(form, "cbServerType").Text);
+                Assert.Equal("", Find<TextBox>(form, "txtServer").Text);
+                Assert.Equal("", Find<TextBox>(form, "txtPassword").Text);
+            }
+        }
+
+        [Fact]
+        public void ServerTypeCustomAndMoreSwitchTheForm()
+        {
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                ComboBox serverType = Find<ComboBox>(form, "cbServerType");
+                string[] pathFields = { "txtDatabasePath", "btnBrowseDbPath" };
+                string[] serverFields = { "txtServer", "txtDatabase", "txtUserName", "txtPassword" };
+                for (int index = 0; index < serverType.Items.Count; index++)
+                {
+                    serverType.SelectedIndex = index;
+                    foreach (string name in pathFields)
+                        Assert.Equal(index == 0, Find<Control>(form, name).Enabled);
+                    foreach (string name in serverFields)
+                        Assert.Equal(index != 0, Find<Control>(form, name).Enabled);
+                }
+
+                string[] optionFields = { "txtInputFileName", "btnBrowseInputFile", "txtSyncDirectory", "btnBrowseSyncFolder" };
+                Find<RadioButton>(form, "radioBtnCustom").Checked = true;
+                foreach (string name in optionFields)
+                    Assert.True(Find<Control>(form, name).Enabled);
+                Find<RadioButton>(form, "radioBtnDefault").Checked = true;
+                foreach (string name in optionFields)
+                    Assert.False(Find<Control>(form, name).Enabled);
+
+                Button expand = Find<Button>(form, "btnExpand");
+                Assert.Equal(275, form.Height);
+                expand.PerformClick();
+                Assert.Equal(430, form.Height);
+                expand.PerformClick();
+                Assert.Equal(275, form.Height);
+            }
+        }
+    }
+}
