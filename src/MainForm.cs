@@ -149,6 +149,7 @@ namespace WarehousePro_1C
                     MessageBox.Show("Operation completed successfully!", "Operation complete", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
+                MessageBox.Show("The file could not be imported!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             else
             {
@@ -180,6 +181,10 @@ namespace WarehousePro_1C
             if (ActionManager.Export(syncFolder))
             {
                 MessageBox.Show("Operation completed successfully!", "Operation complete", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            else
+            {
+                MessageBox.Show("An error occured while exporting data!", "Unsuccessful export", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 

@@ -62,6 +62,56 @@ namespace WarehousePro_1C.Tests
             }
         }
 
+        /// <summary>
+        /// Clicks the button and returns the caption of the message box it shows, closing it, or
+        /// null when none is shown.
+        /// </summary>
+        private static string Click(Form form, string button)
+        {
+            string caption = null;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                    if (open != form)
+                    {
+                        caption = open.Text;
+                        open.Close();
+                        return;
+                    }
+            };
+            timer.Start();
+            Find<Button>(form, button).PerformClick();
+            timer.Stop();
+            return caption;
+        }
+
+        [Fact]
+        public void ImportAndExportReportAFailure()
+        {
+            TestDb.Connect();
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "1CtoMI.xml"), "<Changes><Object>");
+            File.WriteAllText(Path.Combine(folder, "MIto1C.xml"), "<Changes/>");
+
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                Find<ComboBox>(form, "cbServerType").SelectedIndex = 2;
+                Find<TextBox>(form, "txtServer").Text = TestDb.Server;
+                Find<TextBox>(form, "txtDatabase").Text = TestDb.DatabaseName;
+                Find<TextBox>(form, "txtUserName").Text = TestDb.UserName;
+                Find<TextBox>(form, "txtPassword").Text = TestDb.Password;
+                Find<RadioButton>(form, "radioBtnCustom").Checked = true;
+                Find<TextBox>(form, "txtSyncDirectory").Text = folder;
+
+                Assert.Equal("Error", Click(form, "btnImport"));
+                Assert.True(File.Exists(Path.Combine(folder, "1CtoMI.xml")));
+                Assert.Equal("Unsuccessful export", Click(form, "btnExport"));
+            }
+        }
+
         [Fact]
         public void ServerTypeCustomAndMoreSwitchTheForm()
         {
