@@ -316,7 +316,7 @@ namespace WarehousePro_1C
             userChosenFile.Title = "Choose input file";
             if (System.IO.File.Exists(txtInputFileName.Text))
             {
-                userChosenFile.InitialDirectory = txtInputFileName.Text;
+                userChosenFile.InitialDirectory = System.IO.Path.GetDirectoryName(txtInputFileName.Text);
             }
             else
             {
