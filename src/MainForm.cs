@@ -300,49 +300,55 @@ namespace WarehousePro_1C
 
         void btnBrowseDbPath_Click(object sender, EventArgs e)
         {
-            OpenFileDialog userChosenFile = new OpenFileDialog();
-            userChosenFile.Title = "Open Access Database";
-            userChosenFile.InitialDirectory = ActionManager.warehouseProInstallPath;
-            userChosenFile.Filter = "Access Database File (*.mdb) |*.mdb";
-            if (userChosenFile.ShowDialog() == DialogResult.OK)
+            using (OpenFileDialog userChosenFile = new OpenFileDialog())
             {
-                txtDatabasePath.Text = userChosenFile.FileName;
+                userChosenFile.Title = "Open Access Database";
+                userChosenFile.InitialDirectory = ActionManager.warehouseProInstallPath;
+                userChosenFile.Filter = "Access Database File (*.mdb) |*.mdb";
+                if (userChosenFile.ShowDialog() == DialogResult.OK)
+                {
+                    txtDatabasePath.Text = userChosenFile.FileName;
+                }
             }
         }
 
         void btnBrowseInputFile_Click(object sender, EventArgs e)
         {
-            OpenFileDialog userChosenFile = new OpenFileDialog();
-            userChosenFile.Title = "Choose input file";
-            if (System.IO.File.Exists(txtInputFileName.Text))
+            using (OpenFileDialog userChosenFile = new OpenFileDialog())
             {
-                userChosenFile.InitialDirectory = System.IO.Path.GetDirectoryName(txtInputFileName.Text);
-            }
-            else
-            {
-                userChosenFile.InitialDirectory = System.IO.Path.GetTempPath();
-            }
-            userChosenFile.Filter = "Input File Name(*.xml)|*.xml";
-            if (userChosenFile.ShowDialog() == DialogResult.OK)
-            {
-                txtInputFileName.Text = userChosenFile.FileName;
+                userChosenFile.Title = "Choose input file";
+                if (System.IO.File.Exists(txtInputFileName.Text))
+                {
+                    userChosenFile.InitialDirectory = System.IO.Path.GetDirectoryName(txtInputFileName.Text);
+                }
+                else
+                {
+                    userChosenFile.InitialDirectory = System.IO.Path.GetTempPath();
+                }
+                userChosenFile.Filter = "Input File Name(*.xml)|*.xml";
+                if (userChosenFile.ShowDialog() == DialogResult.OK)
+                {
+                    txtInputFileName.Text = userChosenFile.FileName;
+                }
             }
         }
 
         void btnBrowseSyncFolder_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog userChosenFolder = new FolderBrowserDialog();
-            if (System.IO.Directory.Exists(txtSyncDirectory.Text))
+            using (FolderBrowserDialog userChosenFolder = new FolderBrowserDialog())
             {
-                userChosenFolder.SelectedPath = txtSyncDirectory.Text;
-            }
-            else
-            {
-                userChosenFolder.SelectedPath = System.IO.Path.GetTempPath();
-            }
-            if (userChosenFolder.ShowDialog() == DialogResult.OK)
-            {
-                txtSyncDirectory.Text = userChosenFolder.SelectedPath;
+                if (System.IO.Directory.Exists(txtSyncDirectory.Text))
+                {
+                    userChosenFolder.SelectedPath = txtSyncDirectory.Text;
+                }
+                else
+                {
+                    userChosenFolder.SelectedPath = System.IO.Path.GetTempPath();
+                }
+                if (userChosenFolder.ShowDialog() == DialogResult.OK)
+                {
+                    txtSyncDirectory.Text = userChosenFolder.SelectedPath;
+                }
             }
         }
     }
