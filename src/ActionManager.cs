@@ -499,51 +499,56 @@ namespace WarehousePro_1C
             oracleSID = "";
 
             RegistryKey localKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Telbebex\Warehouse Pro");
-            if (localKey != null)
+            try
             {
-                XmlDocument XmlDoc = new XmlDocument();
-                // The install path is joined to "App.config" with no separator added. That only
-                // works when the registry value ends with a backslash.
-                warehouseProInstallPath = localKey.GetValue("Install Path").ToString();
-                XmlDoc.Load(warehouseProInstallPath + "App.config");
-                XmlElement root = XmlDoc.DocumentElement;
-                // The settings are read from the first child of the root element. Every child of
-                // that node must carry a "key" attribute, or the lookup below throws.
-                XmlNode settings = root.ChildNodes[0];
-                
-                for (int i = 0; i < settings.ChildNodes.Count; i++)
+                if (localKey != null)
                 {
-                    XmlNode node = settings.ChildNodes[i];
+                    XmlDocument XmlDoc = new XmlDocument();
+                    // The install path is joined to "App.config" with no separator added. That only
+                    // works when the registry value ends with a backslash.
+                    warehouseProInstallPath = localKey.GetValue("Install Path").ToString();
+                    XmlDoc.Load(warehouseProInstallPath + "App.config");
+                    XmlElement root = XmlDoc.DocumentElement;
+                    // The settings are read from the first child of the root element. Every child of
+                    // that node must carry a "key" attribute, or the lookup below throws.
+                    XmlNode settings = root.ChildNodes[0];
+                
+                    for (int i = 0; i < settings.ChildNodes.Count; i++)
+                    {
+                        XmlNode node = settings.ChildNodes[i];
                    
-                    // Every recognised value is stored encrypted and passes through
-                    // Crypto.DecryptText. databasetype must decrypt to an integer, or int.Parse
-                    // throws.
-                    if (node.Attributes["key"].Value == "databasetype")
-                         serverTypeIndex = int.Parse(Crypto.DecryptText(node.Attributes["value"].Value));
-                    else
-                        if (node.Attributes["key"].Value == "databasepath")
-                            databasePath = Crypto.DecryptText(node.Attributes["value"].Value);
-                    else
-                        if (node.Attributes["key"].Value == "servername")
-                            server = Crypto.DecryptText(node.Attributes["value"].Value);
-                    else
-                        if (node.Attributes["key"].Value == "databasename")
-                            databaseName = Crypto.DecryptText(node.Attributes["value"].Value);
-                    else
-                        if (node.Attributes["key"].Value == "username")
-                            userName = Crypto.DecryptText(node.Attributes["value"].Value);
-                    else
-                        if (node.Attributes["key"].Value == "userpassword")
-                            password = Crypto.DecryptText(node.Attributes["value"].Value);
-                    else
-                        if (node.Attributes["key"].Value == "OracleSID")
-                            oracleSID = Crypto.DecryptText(node.Attributes["value"].Value);
+                        // Every recognised value is stored encrypted and passes through
+                        // Crypto.DecryptText. databasetype must decrypt to an integer, or int.Parse
+                        // throws.
+                        if (node.Attributes["key"].Value == "databasetype")
+                             serverTypeIndex = int.Parse(Crypto.DecryptText(node.Attributes["value"].Value));
+                        else
+                            if (node.Attributes["key"].Value == "databasepath")
+                                databasePath = Crypto.DecryptText(node.Attributes["value"].Value);
+                        else
+                            if (node.Attributes["key"].Value == "servername")
+                                server = Crypto.DecryptText(node.Attributes["value"].Value);
+                        else
+                            if (node.Attributes["key"].Value == "databasename")
+                                databaseName = Crypto.DecryptText(node.Attributes["value"].Value);
+                        else
+                            if (node.Attributes["key"].Value == "username")
+                                userName = Crypto.DecryptText(node.Attributes["value"].Value);
+                        else
+                            if (node.Attributes["key"].Value == "userpassword")
+                                password = Crypto.DecryptText(node.Attributes["value"].Value);
+                        else
+                            if (node.Attributes["key"].Value == "OracleSID")
+                                oracleSID = Crypto.DecryptText(node.Attributes["value"].Value);
 
+                    }
                 }
             }
-
-            if (localKey != null)
-                localKey.Close();
+            finally
+            {
+                if (localKey != null)
+                    localKey.Close();
+            }
         }
 
         public static bool CreateDBObject()
