@@ -146,25 +146,26 @@ namespace WarehousePro_1C.DBObjects
         {
             Object obj = new Object();
 
-            foreach (XmlNode node2 in node.ChildNodes)
+            foreach (XmlNode child in node.ChildNodes)
             {
-                switch (node2.Name)
+                switch (child.Name)
                 {
                     case "Reference":
-                        obj.ID_1C = node2["Ref_1C"].InnerText;
-                        obj.ID = int.Parse(node2["Ref_MI"].InnerText);
+                        obj.ID_1C = child["Ref_1C"].InnerText;
+                        obj.ID = int.Parse(child["Ref_MI"].InnerText);
                         break;
                     case "Code":
-                        obj.Code = node2.InnerText;
-                        break; case "DeletionMark":
-                        obj.DeletionMark = bool.Parse(node2.InnerText);
+                        obj.Code = child.InnerText;
+                        break;
+                    case "DeletionMark":
+                        obj.DeletionMark = bool.Parse(child.InnerText);
                         break;
                     case "Name":
-                        obj.Name = node2.InnerText;
+                        obj.Name = child.InnerText;
                         break;
                     case "Parent":
-                        obj.GroupID_1C = node2["Ref_1C"].InnerText;
-                        obj.GroupID = int.Parse(node2["Ref_MI"].InnerText);
+                        obj.GroupID_1C = child["Ref_1C"].InnerText;
+                        obj.GroupID = int.Parse(child["Ref_MI"].InnerText);
                         break;
                 }
             }
@@ -179,11 +180,11 @@ namespace WarehousePro_1C.DBObjects
 
             // The Reference element holds the sync key first and the local ID second. FromXmlNode
             // reads this same layout.
-            XmlElement reference1 = XMLHelper.CreateFieldElement(xmlDoc, "Ref_1C", "CatalogRef.Склады", this.ID_1C);
-            XmlElement reference_MI = XMLHelper.CreateFieldElement(xmlDoc, "Ref_MI", "xsd:decimal", this.ID.ToString());
+            XmlElement ref1C = XMLHelper.CreateFieldElement(xmlDoc, "Ref_1C", "CatalogRef.Склады", this.ID_1C);
+            XmlElement refMI = XMLHelper.CreateFieldElement(xmlDoc, "Ref_MI", "xsd:decimal", this.ID.ToString());
             XmlElement reference = xmlDoc.CreateElement("Reference");
-            reference.AppendChild(reference1);
-            reference.AppendChild(reference_MI);
+            reference.AppendChild(ref1C);
+            reference.AppendChild(refMI);
             element.AppendChild(reference);
             element.AppendChild(XMLHelper.CreateFieldElement(xmlDoc, "Code", "xsd:string", this.Code));
             // bool.ToString writes "True" or "False", which bool.Parse in FromXmlNode reads back.
@@ -193,12 +194,12 @@ namespace WarehousePro_1C.DBObjects
 
 
             // Parent is always written, even when GroupID is still its default of -1.
-            XmlElement reference1_2 = XMLHelper.CreateFieldElement(xmlDoc, "Ref_1C", "CatalogRef.Склады", GroupID_1C);
-            XmlElement reference_MI_2 = XMLHelper.CreateFieldElement(xmlDoc, "Ref_MI", "xsd:decimal", GroupID.ToString());
-            XmlElement reference_2 = xmlDoc.CreateElement("Parent");
-            reference_2.AppendChild(reference1_2);
-            reference_2.AppendChild(reference_MI_2);
-            element.AppendChild(reference_2);
+            XmlElement parentRef1C = XMLHelper.CreateFieldElement(xmlDoc, "Ref_1C", "CatalogRef.Склады", GroupID_1C);
+            XmlElement parentRefMI = XMLHelper.CreateFieldElement(xmlDoc, "Ref_MI", "xsd:decimal", GroupID.ToString());
+            XmlElement parent = xmlDoc.CreateElement("Parent");
+            parent.AppendChild(parentRef1C);
+            parent.AppendChild(parentRefMI);
+            element.AppendChild(parent);
             return element;
         }
     }
