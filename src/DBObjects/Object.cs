@@ -79,11 +79,11 @@ namespace WarehousePro_1C.DBObjects
                 // Each engine builds Hash as Code, Name and GroupID from the current Objects row,
                 // joined by commas. For example, "A1", "Main" and 3 give "A1,Main,3". For any
                 // other engine type this returns null, so callers must handle that.
-                if (ActionManager.database.DatabaseType == Database.DatabaseTypes.MsAccess)
+                if (ActionManager.database.DatabaseType == Database.DatabaseTypes.Access)
                 {
                     return string.Format("UPDATE Objects_1C INNER JOIN Objects ON Objects_1C.ID = Objects.ID SET Objects_1C.ID_1C='{1}', Objects_1C.Hash = Objects.Code + ',' + Objects.Name + ',' + CSTR(Objects.GroupID) WHERE Objects_1C.ID={0}", this.ID, Escape(this.ID_1C));
                 }
-                if (ActionManager.database.DatabaseType == Database.DatabaseTypes.MsSqlCE)
+                if (ActionManager.database.DatabaseType == Database.DatabaseTypes.MSSql2000)
                 {
                     return string.Format("UPDATE Objects_1C SET ID_1C='{1}', HASH=(SELECT(Code + ',' + Name + ',' + CAST(GroupID as VARCHAR)) FROM Objects WHERE ID={0}) WHERE ID={0}", this.ID, Escape(this.ID_1C));
                 }
@@ -91,7 +91,7 @@ namespace WarehousePro_1C.DBObjects
                 {
                     return string.Format("UPDATE Objects_1C SET ID_1C='{1}', HASH=(SELECT CONCAT(Code, ',', Name, ',',GroupID) FROM Objects WHERE ID={0}) WHERE ID={0}", this.ID, Escape(this.ID_1C));
                 }
-                if (ActionManager.database.DatabaseType == Database.DatabaseTypes.Oracle)
+                if (ActionManager.database.DatabaseType == Database.DatabaseTypes.Oracle10g)
                 {
                     return string.Format("UPDATE Objects_1C SET ID_1C='{1}', HASH=(SELECT Code || ',' || Name || ',' || GroupID FROM Objects WHERE ID={0}) WHERE ID={0}", this.ID, Escape(this.ID_1C));
                 }

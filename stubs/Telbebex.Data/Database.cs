@@ -12,19 +12,12 @@ namespace Telbebex.Data
 {
     public class Database
     {
-        /// <summary>
-        /// ActionManager and DBObjects.Object name the same four engines differently; each pair is
-        /// one value.
-        /// </summary>
         public enum DatabaseTypes
         {
             Access,
-            MsAccess = Access,
             MSSql2000,
-            MsSqlCE = MSSql2000,
             MySql,
-            Oracle10g,
-            Oracle = Oracle10g
+            Oracle10g
         }
 
         private readonly IDbConnection connection;
