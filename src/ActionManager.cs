@@ -694,7 +694,6 @@ namespace WarehousePro_1C
             }
             catch (Exception ex)
             {
-                ex.ToString();
                 database.RollBackTransaction();
                 HandleException(ex);
                 return false;
