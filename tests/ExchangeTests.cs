@@ -136,11 +136,8 @@ namespace WarehousePro_1C.Tests
             string folder = NewFolder();
             Write1CFile(Path.Combine(folder, "1CtoMI.xml"), new[] { Key1, "0", "W3", "New", "False" });
 
-            // btnSync_Click's sequence.
-            string syncFile = folder + @"\1CtoMI.xml";
-            Assert.True(ActionManager.ImportFromXmlFile(syncFile));
-            ActionManager.UpdateProcessedFile(syncFile);
-            Assert.True(ActionManager.Export(folder));
+            using (MainForm form = MainFormTests.ShowWithCustomFolder(folder))
+                Assert.Equal("Operation complete", MainFormTests.Click(form, "btnSync"));
 
             Assert.Equal(new[] { "MIto1C.xml" }, Directory.GetFiles(folder).Select(Path.GetFileName));
             Assert.Equal(new[] { "W1", "W2" }, Sent(Path.Combine(folder, "MIto1C.xml")).Select(o => o.Split('|')[1]));

@@ -63,10 +63,27 @@ namespace WarehousePro_1C.Tests
         }
 
         /// <summary>
+        /// A shown MainForm with the test database's settings typed in and the Custom sync folder.
+        /// </summary>
+        internal static MainForm ShowWithCustomFolder(string folder)
+        {
+            MainForm form = new MainForm();
+            form.Show();
+            Find<ComboBox>(form, "cbServerType").SelectedIndex = 2;
+            Find<TextBox>(form, "txtServer").Text = TestDb.Server;
+            Find<TextBox>(form, "txtDatabase").Text = TestDb.DatabaseName;
+            Find<TextBox>(form, "txtUserName").Text = TestDb.UserName;
+            Find<TextBox>(form, "txtPassword").Text = TestDb.Password;
+            Find<RadioButton>(form, "radioBtnCustom").Checked = true;
+            Find<TextBox>(form, "txtSyncDirectory").Text = folder;
+            return form;
+        }
+
+        /// <summary>
         /// Clicks the button and returns the caption of the message box it shows, closing it, or
         /// null when none is shown.
         /// </summary>
-        private static string Click(Form form, string button)
+        internal static string Click(Form form, string button)
         {
             string caption = null;
             Timer timer = new Timer { Interval = 100 };
@@ -95,17 +112,8 @@ namespace WarehousePro_1C.Tests
             File.WriteAllText(Path.Combine(folder, "1CtoMI.xml"), "<Changes><Object>");
             File.WriteAllText(Path.Combine(folder, "MIto1C.xml"), "<Changes/>");
 
-            using (MainForm form = new MainForm())
+            using (MainForm form = ShowWithCustomFolder(folder))
             {
-                form.Show();
-                Find<ComboBox>(form, "cbServerType").SelectedIndex = 2;
-                Find<TextBox>(form, "txtServer").Text = TestDb.Server;
-                Find<TextBox>(form, "txtDatabase").Text = TestDb.DatabaseName;
-                Find<TextBox>(form, "txtUserName").Text = TestDb.UserName;
-                Find<TextBox>(form, "txtPassword").Text = TestDb.Password;
-                Find<RadioButton>(form, "radioBtnCustom").Checked = true;
-                Find<TextBox>(form, "txtSyncDirectory").Text = folder;
-
                 Assert.Equal("Error", Click(form, "btnImport"));
                 Assert.True(File.Exists(Path.Combine(folder, "1CtoMI.xml")));
                 Assert.Equal("Unsuccessful export", Click(form, "btnExport"));
